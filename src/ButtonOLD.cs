@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class ButtonOLD : MonoBehaviour {
+
+	public Sprite upSprite;
+	public Sprite downSprite;	
+	SpriteRenderer sr;
+
+	public bool isDown;
+	public bool isUp;
+	public bool haveText;
+	public bool isStatic;
+
+	public TextMesh text;
+	public string upText;
+	public string downText;
+	public Color upTextColor;
+	public Color downTextColor;
+
+	// Use this for initialization
+	void Start () {
+	
+
+		sr = GetComponent<SpriteRenderer>();
+
+
+	}
+	
+	void OnTouchDown()
+	{
+
+		isDown = true;
+		isUp = false;
+
+		if(!isStatic)
+			sr.sprite = downSprite;
+
+		if(haveText)
+		{
+			text.text = downText;
+			text.color = downTextColor;
+		}
+	}
+
+	void OnTouchStay()
+	{
+
+		if(!isStatic)
+			sr.sprite = downSprite;
+
+		isDown = true;
+		isUp = false;
+		if(haveText)
+		{
+			text.text = downText;
+			text.color = downTextColor;
+		}
+	}
+
+	void OnTouchUp()
+	{
+
+
+
+		if(!isStatic)
+			sr.sprite = upSprite;
+
+		isDown = false;
+		isUp = true;
+		if(haveText)
+		{
+			text.text = upText;
+			text.color = upTextColor;
+		}
+
+	}
+
+	void OnTouchExit()
+	{
+
+		bool wasDown = isDown;
+		isDown = false;
+		isUp = false;
+
+		if(wasDown)
+		{
+			if(haveText)
+			{
+				text.text = upText;
+				text.color = upTextColor;
+			}
+
+			if(!isStatic)
+				sr.sprite = upSprite;
+		}
+
+
+	}
+
+}

@@ -58,12 +58,12 @@ public class RetryManager : MonoBehaviour {
 		// Score is recomputed each frame from distance plus coins, e.g. 120 + 15 = 135.
 		score = distance + coins;
 		scoreText.text = score.ToString ();
-		// Best is shown before it is raised, so a new record appears one frame late.
-		bestText.text = best.ToString ();
 
 		if (score > best) {
 			best = score;
 		}
+		// Shown after it is raised, so a new record appears on its own frame.
+		bestText.text = best.ToString ();
 	}
 
 	public void enableGame(){
@@ -77,11 +77,12 @@ public class RetryManager : MonoBehaviour {
 	}
 
 	void callIsOver(){
-		// Waits 0.75 seconds of frame time before showing the end screen. chrono is never reset,
-		// so a second game over on this object shows the screen on the next frame.
+		// Waits 0.75 seconds of frame time before showing the end screen; chrono is reset then, so a
+		// later game over on this object waits again.
 		if (chrono < 0.75f) {
 			chrono += Time.deltaTime;
 		} else {
+			chrono = 0;
 			overUI.SetActive (true);
 			saveScore ();
 			GetComponent<AdsCaller> ().ShowChartBoost ();

@@ -20,7 +20,9 @@ public static class Player
 		{
 			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line);
-			if (!line.StartsWith("#")) Run(line.Trim());
+			if (line.StartsWith("#")) continue;
+			try { Run(line.Trim()); }
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine("bad command: " + line); }
 		}
 	}
 

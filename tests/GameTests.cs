@@ -86,7 +86,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ExitButtonsQuitTheGame()
+	public void ExitQuitsAtOnceOrAfterAnAdvert()
 	{
 		Run("click QUIT");
 		Assert.True(Engine.quit);
@@ -96,11 +96,7 @@ public class GameTests
 		Assert.False(Engine.quit);
 		Run("wait 0.2");
 		Assert.True(Engine.quit);
-	}
-
-	[Fact]
-	public void EscapeOnTheLevelMenuShowsAnAdvertThenQuits()
-	{
+		Boot("amazon");
 		Run("click LEVELS", "key Escape", "wait 2.8");
 		Assert.Equal(1, Count("Chartboost interstitial Default"));
 		Assert.False(Engine.quit);

@@ -65,7 +65,9 @@ namespace UnityEngine
 
 		public void BroadcastMessage(string methodName)
 		{
-			if (!Tree().ToList().Select(g => g.Send(methodName, new object[0], false)).ToList().Any(b => b)) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+			bool any = false;
+			foreach (GameObject g in Tree().ToList()) any |= g.Send(methodName, new object[0], false);
+			if (!any) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		bool Send(string methodName, object[] args, bool require)
@@ -156,7 +158,11 @@ namespace UnityEngine
 			{
 				Vector2 size = sizeDelta;
 				RectTransform p = parent as RectTransform;
-				if (p) size += Vector2.Scale(new Vector2(p.rect.width, p.rect.height), anchorMax - anchorMin);
+				if (p)
+				{
+					Rect area = p.rect;
+					size += Vector2.Scale(new Vector2(area.width, area.height), anchorMax - anchorMin);
+				}
 				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
 			}
 		}

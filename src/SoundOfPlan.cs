@@ -16,9 +16,9 @@ public class SoundOfPlan : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButtonDown (0))
 		{
-			// Each press plays the launch clip once and restarts the looping fly clip from
-			// silence, to be faded in while held.
-			audio.PlayOneShot(launch, 1.0f);
+			// Each press plays the launch clip once at the listener, apart from this source,
+			// and restarts the looping fly clip from silence, to be faded in while held.
+			AudioSource.PlayClipAtPoint(launch, Camera.main.transform.position, 1.0f);
 			audio.volume = 0;
 			audio.loop = true;
 			audio.clip = fly;

@@ -281,6 +281,7 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		public float orthographicSize = 5;
+		public static Camera main { get { return GameObject.FindWithTag("MainCamera").GetComponent<Camera>(); } }
 		Vector3 Half { get { return new Vector3(orthographicSize * Screen.width / Screen.height, orthographicSize, 1); } }
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
@@ -326,7 +327,7 @@ namespace UnityEngine
 		public float volume { get { return level; } set { level = Math.Clamp(value, 0, 1); } }
 		public void Play() { isPlaying = true; Engine.Print("sound: play " + clip.name + (loop ? " (loop)" : "")); }
 		public void Stop() { if (isPlaying) Engine.Print("sound: stop " + clip.name); isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { Engine.Print("sound: once " + clip.name); }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { Engine.Print("sound: once " + clip.name + " at volume " + volume); }
 	}
 
 	public struct Ray {}

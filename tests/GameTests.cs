@@ -331,7 +331,7 @@ public class GameTests
 		AudioSource audio = Get<AudioSource>("PlaneSound");
 		Engine.Press(new Vector3(0, 0, 0));
 		Player.Wait(0.5f);
-		Assert.Equal(1, Count("sound: once launch"));
+		Assert.Equal(1, Count("sound: once launch at volume 1"));
 		Assert.True(audio.isPlaying && audio.loop && audio.clip.name == "fly");
 		Assert.InRange(audio.volume, 0.45f, 0.55f);
 		Assert.Equal(1, audio.pitch, 3);

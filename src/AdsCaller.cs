@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class AdsCaller : MonoBehaviour {
 
-	public AdsCaller() {}
-
 	public void ShowChartBoost()
 	{
 

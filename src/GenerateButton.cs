@@ -32,48 +32,48 @@ public class GenerateButton : MonoBehaviour {
 		for (int i = 0; i < yNum; i++) {
 			for (int j = 0; j < xNum; j++) {
 				
-				GameObject gj = Instantiate (butPref) as GameObject;
-				RectTransform gjRt = gj.GetComponent<RectTransform>();
+				GameObject button = Instantiate (butPref) as GameObject;
+				RectTransform buttonRt = button.GetComponent<RectTransform>();
 				
-				gjRt.SetParent(transform);
+				buttonRt.SetParent(transform);
 
-				gjRt.anchoredPosition3D = ap;
-				gjRt.sizeDelta = rt.sizeDelta;
-				gjRt.localScale = rt.localScale;
+				buttonRt.anchoredPosition3D = ap;
+				buttonRt.sizeDelta = rt.sizeDelta;
+				buttonRt.localScale = rt.localScale;
 				
 				// Turns pixel offsets into anchors so the button scales with the parent, leaving
 				// offsets at zero.
-				setAnchor(gjRt, GetComponent<RectTransform>());
+				setAnchor(buttonRt, GetComponent<RectTransform>());
 				
-				Vector3 ap2 = gjRt.anchoredPosition3D;
+				Vector3 ap2 = buttonRt.anchoredPosition3D;
 				
 				// Columns step right by xSpacing and rows step down by ySpacing.
 				ap2.x += xSpacing*j;
 				ap2.y -= ySpacing*i;
 				
 				
-				gjRt.anchoredPosition = ap2;
-				gj.SetActive(true);
+				buttonRt.anchoredPosition = ap2;
+				button.SetActive(true);
 				
 				// Converted again because the spacing above was applied as pixel offsets after the
 				// first conversion.
-				setAnchor(gjRt, GetComponent<RectTransform>());
+				setAnchor(buttonRt, GetComponent<RectTransform>());
 
 				
 				//Find the Child of the GameObject
 				
-				foreach(Transform gjChild in gj.transform)
+				foreach(Transform child in button.transform)
 				{
-					Text txt = gjChild.GetComponent<Text>();
+					Text txt = child.GetComponent<Text>();
 
-					if(gjChild != null)
+					if(child != null)
 					{
 
 						// Levels count from 1 along each row: with xNum 5, row 1, column 2 is
 						// level 8.
 						int num = 1+(i*xNum)+j;
 
-						gj.GetComponent<LevelButton>().levelNum = num;
+						button.GetComponent<LevelButton>().levelNum = num;
 
 						// Levels past lvlMgr.lastLevel show no number and cannot be pressed.
 						if(num <= lvlMgr.lastLevel)
@@ -87,7 +87,7 @@ public class GenerateButton : MonoBehaviour {
 						{
 							txt.text = "";
 
-							Button btn = gj.GetComponent<Button>();
+							Button btn = button.GetComponent<Button>();
 							
 							btn.interactable = false;
 							
@@ -103,25 +103,23 @@ public class GenerateButton : MonoBehaviour {
 
 	void setAnchor(RectTransform t, RectTransform pt)
 	{
-		Vector2 offsetMin;
+		Vector2 anchorMin;
 		
-		Vector2 offsetMax;
+		Vector2 anchorMax;
 		
 		// Each offset becomes a fraction of the parent's size added to the anchor: 50 pixels in a
 		// 500-wide parent adds 0.1.
-		offsetMin = new Vector2(t.anchorMin.x + t.offsetMin.x/pt.rect.width,
+		anchorMin = new Vector2(t.anchorMin.x + t.offsetMin.x/pt.rect.width,
 
 		                        t.anchorMin.y + t.offsetMin.y/pt.rect.height);
 		
-		offsetMax = new Vector2(t.anchorMax.x + t.offsetMax.x/pt.rect.width,
+		anchorMax = new Vector2(t.anchorMax.x + t.offsetMax.x/pt.rect.width,
 
 		                        t.anchorMax.y + t.offsetMax.y/pt.rect.height);
 		
-		t.anchorMin = offsetMin;
+		t.anchorMin = anchorMin;
 		
-		t.anchorMax = offsetMax;
-		
-		RectTransform rt = t;
+		t.anchorMax = anchorMax;
 		
 		t.offsetMax = new Vector2(0,0);
 		

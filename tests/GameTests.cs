@@ -1,4 +1,4 @@
-// The jobs, played through the example's scenes as a player and the scene would.
+// The game, played through the example's scenes as a player and the scene would.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
